@@ -157,6 +157,24 @@ public class LevelManager : MonoBehaviour
 
     }
 
+    public void OnPointerDownLeft()
+    {
+        leftPressed = true;
+    }
+    public void OnPointerUpLeft()
+    {
+        leftPressed = false;
+    }
+
+    public void OnPointerDownRight()
+    {
+        rightPressed = true;
+    }
+    public void OnPointerUpRight()
+    {
+        rightPressed = false;
+    }
+
     void ActiveDummyTruck()
     {
         if (GameManager.Instance.Vehicle == 1)

@@ -96,6 +96,12 @@ namespace UnityEngine
             Contact(b, a);
         }
 
+        // The active object of that name.
+        public static GameObject Find(string name)
+        {
+            return objects.FirstOrDefault(o => o.active && o.name == name);
+        }
+
         // Drops every object and puts the engine's static state back as at launch.
         public static void Reset()
         {
