@@ -432,8 +432,7 @@ public class LevelManager : MonoBehaviour
     {
 
         // Elapsed time is the reference time minus the time left. For example, 500 - 320 = 180 s
-        // gives three stars and 3 coins. Elapsed values outside the ranges below add no stars or
-        // coins.
+        // gives three stars and 3 coins. A negative elapsed value adds no stars or coins.
         float TimeAchived = leveltotaltime[Preferences.Instance.Level - 1] - LevelTime;
         if (TimeAchived >= 0.0f && TimeAchived < 240.0f)
         {
@@ -448,7 +447,7 @@ public class LevelManager : MonoBehaviour
             acheivedStars[1].SetActive(true);
             Preferences.Instance.Coins += 2;
         }
-        else if (TimeAchived >= 360.0f)
+        else if (TimeAchived >= 300.0f)
         {
             acheivedStars[0].SetActive(true);
             Preferences.Instance.Coins += 1;

@@ -131,6 +131,22 @@ public class SceneTests : GameTest
     }
 
     [Fact]
+    public void StarsAndCoinsFollowTheElapsedTime()
+    {
+        // Time left when the house is set down, and the stars it earns against the 500 s reference.
+        foreach (int[] band in new[] { new[] { 400, 3 }, new[] { 230, 2 }, new[] { 170, 1 } })
+        {
+            int coins = Preferences.Instance.Coins;
+            LevelManager level = Play(1);
+            level.LevelTime = band[0];
+            Finish(level);
+            Assert.Equal(band[1], level.acheivedStars.Count(star => star.activeSelf));
+            Assert.Equal(coins + band[1], Preferences.Instance.Coins);
+            Assert.True(level.Stars.activeSelf);
+        }
+    }
+
+    [Fact]
     public void InstructionsPauseTimeAndAudioUntilHidden()
     {
         LevelManager level = Play(4);
