@@ -417,9 +417,9 @@ public class LevelManager : MonoBehaviour
         if (Current != Levels.Length)
         {
             GameManager.Instance.CurrentLevel += 1;
-            // Scene 2 reloads and Start reads the incremented CurrentLevel. On the last level this
+            // Scene 3 reloads and Start reads the incremented CurrentLevel. On the last level this
             // does nothing.
-            Application.LoadLevel(2);
+            Application.LoadLevel(3);
         }
     }
 

@@ -187,18 +187,30 @@ public class SceneTests : GameTest
     }
 
     [Fact]
-    public void RetryReplaysTheSameLevelAndMainMenuLoadsTheMenu()
+    public void RetryReplaysTheLevelNextPlaysTheFollowingOneAndMainMenuLoadsTheMenu()
     {
-        LevelManager level = Play(3);
-        level.Levels[2].LevelObject.SetActive(false);
+        LevelManager level = Play(1);
+        level.Levels[0].LevelObject.SetActive(false);
         level.RetryLevel();
         Host.Frame();
         LevelManager retried = Object.FindObjectOfType<LevelManager>();
         Assert.NotSame(level, retried);
-        Assert.True(retried.Levels[2].LevelObject.activeSelf);
+        Assert.True(retried.Levels[0].LevelObject.activeSelf);
 
-        retried.MainMenu();
+        Finish(retried);
+        retried.NextLevel();
+        Host.Frame();
+        LevelManager next = Object.FindObjectOfType<LevelManager>();
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(next.Levels[1].SpawnPoint.position, next.PlayerMain.transform.position);
+        Assert.True(next.Levels[1].LevelObject.activeSelf);
+
+        next.MainMenu();
         Assert.Equal(1, Application.loadedLevel);
+        LevelManager last = Play(10);
+        last.NextLevel();
+        Assert.Same(last, Object.FindObjectOfType<LevelManager>());
+        Assert.Equal(10, GameManager.Instance.CurrentLevel);
     }
 
     [Fact]
