@@ -93,8 +93,6 @@ public class LevelManager : MonoBehaviour
         // Levels and truckSpawnings are indexed by Current - 1, so CurrentLevel must be between 1
         // and Levels.Length.
         Current = GameManager.Instance.CurrentLevel;
-
-        Current = GameManager.Instance.CurrentLevel;
         if (Levels[Current - 1].isTimeBased)
         {
             isTimerEnabled = true;
@@ -348,8 +346,7 @@ public class LevelManager : MonoBehaviour
         // resets timeScale.
         Time.timeScale = 0;
 
-        ShowAds(3)
-;
+        ShowAds(3);
 
 
     }
