@@ -38,6 +38,8 @@ public class Connectable : MonoBehaviour {
                 col.gameObject.GetComponent<CharacterJoint>().connectedBody = gameObject.GetComponent<Rigidbody>();
                 currentConnected = col.gameObject;
                 isConnect = true;
+                // A request raised while nothing was connected does not release the new piece.
+                GameManager.Instance.isButtonPressed = false;
             }
         }
     }

@@ -63,7 +63,8 @@ public class CraneArmControl : MonoBehaviour {
     }
     public void CraneSoundOff()
     {
-        smallArmCraneSound.GetComponent<AudioSource>().enabled = false;
+        // The sound stays on while another direction is still held.
+        smallArmCraneSound.GetComponent<AudioSource>().enabled = scrollPressedleft || scrollPressedright || scrollPressedZF || scrollPressedZB;
     }
 
 

@@ -31,6 +31,11 @@ public class DetachHomeCheck : MonoBehaviour
 
             if (gameObject.name == "finish point")
             {
+                // Once Objectives is zero the result is under way; a bounce starts no second one.
+                if (GameManager.Instance.Objectives == 0)
+                {
+                    return;
+                }
 
                 // Releases the carried house. Zeroing Objectives then lets LevelCheck treat the
                 // level as complete, unless it is already lost.

@@ -53,6 +53,8 @@ public class PartTests : GameTest
 
         Host.Touch(hook, post);
         Assert.Null(post.GetComponent<CharacterJoint>());
+        connectable.Detach();
+        Host.Frame();
         Host.Touch(hook, house);
         Host.Touch(hook, house);
         Assert.Single(Object.FindObjectsOfType(typeof(CharacterJoint)));
@@ -60,6 +62,7 @@ public class PartTests : GameTest
         Assert.Equal(RigidbodyConstraints.FreezeRotation, house.GetComponent<Rigidbody>().constraints);
         Assert.Equal(1, connectable.connectedFX.plays);
 
+        Host.Frame();
         connectable.Detach();
         Assert.NotNull(house.GetComponent<CharacterJoint>());
         Host.Frame();

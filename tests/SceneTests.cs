@@ -113,6 +113,13 @@ public class SceneTests : GameTest
             Assert.Equal(0, Time.timeScale);
         }
         Assert.Equal(5, Preferences.Instance.Coins);
+
+        // The house bounces on the finish before time freezes: one result, coins once.
+        Play(1);
+        Host.Touch(GameObject.FindGameObjectWithTag("Connect"), Host.Find("finish point"));
+        Host.Touch(GameObject.FindGameObjectWithTag("Connect"), Host.Find("finish point"));
+        Host.Frames(101);
+        Assert.Equal(7, Preferences.Instance.Coins);
     }
 
     [Fact]
