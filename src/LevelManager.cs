@@ -244,8 +244,8 @@ public class LevelManager : MonoBehaviour
 
     private void GameTimer()
     {
-        // The countdown stops once the status is "Loose".
-        if (LevelTime >= 0.0f && GameManager.Instance.GameStatus != "Loose")
+        // The countdown stops once the status is "Loose" or the objectives are met.
+        if (LevelTime >= 0.0f && GameManager.Instance.GameStatus != "Loose" && GameManager.Instance.Objectives != 0)
         {
             LevelTime -= 1.0f;
 

@@ -96,6 +96,12 @@ public class SceneTests : GameTest
         Assert.Equal("00:00", level.Game_Elements.Timer_txt.text);
         Assert.True(level.Game_Elements.LevelFailed.activeSelf);
         Assert.Equal(0, Time.timeScale);
+
+        // A house set down in the last second still completes the level.
+        level = Play(1);
+        level.LevelTime = 1;
+        Finish(level);
+        Assert.True(level.Game_Elements.LevelComplete.activeSelf);
     }
 
     [Fact]
